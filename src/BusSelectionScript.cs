@@ -132,7 +132,7 @@ public class BusSelectionScript : MonoBehaviour
     {
         GameObject.Find("ButtonClickSound").GetComponent<AudioSource>().Play();
 
-        // This compares against the cash loaded in Awake and updated by purchases.
+        // This compares against the cash loaded in Awake and updated by purchases and video rewards.
         if (userCash >= BusPrice[currentBus])
         {
             BuyDialog.SetActive(true);
@@ -184,6 +184,7 @@ public class BusSelectionScript : MonoBehaviour
         // Every click adds 50 to the saved cash, so 120 becomes 170.
         int Cash = PlayerPrefs.GetInt("UserCash");
         Cash = Cash + 50;
+        userCash = Cash;
         PlayerPrefs.SetInt("UserCash", Cash);
         UserCashText.text = Cash + string.Empty;
     }

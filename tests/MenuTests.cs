@@ -163,6 +163,17 @@ public class ShowroomTests : HostTest
     }
 
     [Fact]
+    public void VideoRewardCountsTowardsABus()
+    {
+        PlayerPrefs.SetInt("UserCash", 1970);
+        Run("click BusSelectionScript.BackButtonclicked", "click MainMenuScript.PlayButtonClicked", "click BusSelectionScript.VideoButtonClicked");
+        Run("click BusSelectionScript.RightButtonClicked", "click BusSelectionScript.BuyButtonClicked");
+        Assert.True(Shown("BuyDialog"));
+        Run("click BusSelectionScript.BuyYesButtonClicked");
+        Assert.Equal(20, PlayerPrefs.GetInt("UserCash"));
+    }
+
+    [Fact]
     public void SelectSavesTheBusAndBackReturnsToTheMenu()
     {
         PlayerPrefs.SetInt("Bus2Status", 1);
