@@ -91,6 +91,12 @@ public class ShowroomTests : HostTest
         Run("click MainMenuScript.PlayButtonClicked");
     }
 
+    static void ReenterWithCash(int cash)
+    {
+        PlayerPrefs.SetInt("UserCash", cash);
+        Run("click BusSelectionScript.BackButtonclicked", "click MainMenuScript.PlayButtonClicked");
+    }
+
     [Fact]
     public void ShowroomShowsTheSavedBusSpinning()
     {
@@ -125,9 +131,8 @@ public class ShowroomTests : HostTest
     [Fact]
     public void BuyingTakesThePriceAndUnlocksTheBus()
     {
-        PlayerPrefs.SetInt("UserCash", 2500);
-        Run("click BusSelectionScript.BackButtonclicked", "click MainMenuScript.PlayButtonClicked", "click BusSelectionScript.RightButtonClicked");
-        Run("click BusSelectionScript.BuyButtonClicked", "click BusSelectionScript.BuyNoButtonClicked");
+        ReenterWithCash(2500);
+        Run("click BusSelectionScript.RightButtonClicked", "click BusSelectionScript.BuyButtonClicked", "click BusSelectionScript.BuyNoButtonClicked");
         Assert.False(Shown("BuyDialog"));
         Run("click BusSelectionScript.BuyButtonClicked");
         Assert.True(Shown("BuyDialog"));
@@ -165,9 +170,8 @@ public class ShowroomTests : HostTest
     [Fact]
     public void VideoRewardCountsTowardsABus()
     {
-        PlayerPrefs.SetInt("UserCash", 1970);
-        Run("click BusSelectionScript.BackButtonclicked", "click MainMenuScript.PlayButtonClicked", "click BusSelectionScript.VideoButtonClicked");
-        Run("click BusSelectionScript.RightButtonClicked", "click BusSelectionScript.BuyButtonClicked");
+        ReenterWithCash(1970);
+        Run("click BusSelectionScript.VideoButtonClicked", "click BusSelectionScript.RightButtonClicked", "click BusSelectionScript.BuyButtonClicked");
         Assert.True(Shown("BuyDialog"));
         Run("click BusSelectionScript.BuyYesButtonClicked");
         Assert.Equal(20, PlayerPrefs.GetInt("UserCash"));
@@ -202,5 +206,6 @@ public class LevelSelectionTests : HostTest
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedControls"));
         Run("click LevelSelectionScript.LevelButtonClicked 2");
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
+        Assert.Equal("Level2", Scene);
     }
 }
