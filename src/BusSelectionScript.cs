@@ -154,6 +154,7 @@ public class BusSelectionScript : MonoBehaviour
         UserCashText.text = userCash + string.Empty;
         LockedImage.SetActive(false);
         PlayerPrefs.SetInt("Bus" + (currentBus + 1) + "Status", 1);
+        BuyButton.SetActive(false);
         SelectButton.SetActive(true);
         BuyDialog.SetActive(false);
     }

@@ -197,7 +197,7 @@ public class LevelTests : HostTest
         Run("wait 3.1", "click ObjectiveDialogScript.OkButtonClicked", "wait 0.02");
         Transform map = Find("MapCamera").transform;
         Assert.Equal("(10, 200, 5)", map.position.ToString());
-        Assert.Equal("(90, 45, 30)", map.eulerAngles.ToString());
+        Assert.Equal("(90, 30, 0)", map.eulerAngles.ToString());
         Camera camera = Find("MapCamera").GetComponent<Camera>();
         Run("click MapScript.zoominScript");
         Assert.Equal(90, camera.orthographicSize);

@@ -143,6 +143,7 @@ public class ShowroomTests : HostTest
         Assert.Equal(1, PlayerPrefs.GetInt("Bus2Status"));
         Assert.True(Shown("SelectButton"));
         Assert.False(Shown("LockedImage"));
+        Assert.False(Shown("BuyButton"));
     }
 
     [Fact]
