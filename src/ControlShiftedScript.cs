@@ -50,10 +50,7 @@ public class ControlShiftedScript : MonoBehaviour
             ExtraButton[i].SetActive(true);
         }
 
-        FuelManagerScript fuelManagerScript = FindObjectOfType<FuelManagerScript>();
-        GameObject FuelManager = fuelManagerScript != null ? fuelManagerScript.gameObject : null;
-
-        if (FuelManager != null)
+        if (FindObjectOfType<FuelManagerScript>() != null)
         {
             // This static flag is set only when a FuelManagerScript exists in the scene.
             FuelManagerScript.isGameStarted = true;

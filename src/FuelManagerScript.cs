@@ -34,7 +34,6 @@ public class FuelManagerScript : MonoBehaviour
         // Set first so that Update never shows the dialog again.
         isFuelEnded = true;
 
-        var gameplay = FindObjectOfType<GameplayScript>();
-        gameplay.ShowGameOverDialog();
+        FindObjectOfType<GameplayScript>().ShowGameOverDialog();
     }
 }
